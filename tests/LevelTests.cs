@@ -76,7 +76,8 @@ public class LevelTests
     [Fact]
     public void WinScreenShowsMovesAndStarsAndSavesOnlyABetterBest()
     {
-        foreach (var (saved, leave, kept) in new[] { (0, "Next Level", 13), (9, "Restart Level", 9), (14, "Main Menu", 13) })
+        foreach (string leave in new[] { "Next Level", "Restart Level", "Main Menu" })
+        foreach (var (saved, kept) in new[] { (0, 13), (14, 13), (9, 9) })
         {
             Play.Level("level 1", ("Level01Moves", saved));
             Play.Walk(Red, 3, 0);
