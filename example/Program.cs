@@ -111,7 +111,7 @@ public static class Program
         while (!Engine.Quit && (line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            string rest = line.Trim().Substring(words.FirstOrDefault()?.Length ?? 0).Trim();
+            string rest = string.Join(' ', words.Skip(1));
             switch (words.FirstOrDefault())
             {
                 case "quit":
