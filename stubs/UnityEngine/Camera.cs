@@ -25,7 +25,7 @@ namespace UnityEngine
         /// <summary>The pixel that shows a world point, and its depth before the camera.</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
-            Numerics.Vector3 p = Numerics.Vector3.Transform((position - transform.position).N, Numerics.Quaternion.Conjugate(transform.rotation.q));
+            Numerics.Vector3 p = Numerics.Vector3.Transform((position - transform.position).Numeric, Numerics.Quaternion.Conjugate(transform.rotation.q));
             float nx = p.X / (p.Z * TanHalfHeight * Aspect);
             float ny = p.Y / (p.Z * TanHalfHeight);
             return new Vector3(((nx + 1) / 2 * rect.width + rect.x) * Screen.width, ((ny + 1) / 2 * rect.height + rect.y) * Screen.height, p.Z);
@@ -64,7 +64,7 @@ namespace UnityEngine
             hitInfo = default;
             float nearest = float.PositiveInfinity;
             float[] o = { origin.x, origin.y, origin.z };
-            Numerics.Vector3 n = Numerics.Vector3.Normalize(direction.N);
+            Numerics.Vector3 n = Numerics.Vector3.Normalize(direction.Numeric);
             float[] d = { n.X, n.Y, n.Z };
             foreach (GameObject go in Engine.objects)
             {

@@ -24,16 +24,16 @@ namespace UnityEngine
         {
         }
 
-        internal Numerics.Vector3 N => new Numerics.Vector3(x, y, z);
+        internal Numerics.Vector3 Numeric => new Numerics.Vector3(x, y, z);
 
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public float magnitude => N.Length();
+        public float magnitude => Numeric.Length();
 
-        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.N + b.N);
-        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.N - b.N);
-        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.N * d);
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.Numeric + b.Numeric);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.Numeric - b.Numeric);
+        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.Numeric * d);
 
         /// <summary>t is clamped to 0..1.</summary>
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
@@ -93,7 +93,7 @@ namespace UnityEngine
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => new Quaternion(Numerics.Quaternion.Slerp(a.q, b.q, Math.Clamp(t, 0, 1)));
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.q * b.q);
-        public static Vector3 operator *(Quaternion rotation, Vector3 point) => new Vector3(Numerics.Vector3.Transform(point.N, rotation.q));
+        public static Vector3 operator *(Quaternion rotation, Vector3 point) => new Vector3(Numerics.Vector3.Transform(point.Numeric, rotation.q));
     }
 
     public static class Mathf
