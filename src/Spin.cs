@@ -7,8 +7,8 @@ public class Spin : MonoBehaviour
 
     private void Update()
     {
-        // Rotation is rebuilt from Euler angles each frame, so speed is in degrees per second per
-        // axis.
-        transform.localRotation = Quaternion.Euler(transform.localRotation.eulerAngles + speed*Time.deltaTime);
+        // Each frame turns by speed*deltaTime about the local axes, so speed is in degrees per
+        // second per axis.
+        transform.localRotation *= Quaternion.Euler(speed*Time.deltaTime);
     }
 }

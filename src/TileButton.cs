@@ -14,11 +14,15 @@ public class TileButton : MonoBehaviour
     {
         if (tilesControlled != null)
         {
-            // This runs every frame while the layer is All, so the click sound and ChangeLayer
-            // messages repeat each frame rather than once.
+            // This runs every frame while the layer is All. The click sounds once, as the button
+            // goes down; the ChangeLayer messages repeat, so a linked tile that a character leaves
+            // opens again.
             if (gameObject.layer == LayerMask.NameToLayer(TileControl.Layers.All.ToString()))
             {
-                AudioFactory.playMenuButtonClick();
+                if (!buttonActive)
+                {
+                    AudioFactory.playMenuButtonClick();
+                }
                 buttonActive = true;
                 changeOffTimer = Time.time;
                 foreach (GameObject t in tilesControlled)

@@ -92,11 +92,9 @@ public class TileControl : MonoBehaviour
 
             if (currentNode != null)
             {
-                int count = nodes.Count;
                 found = SearchPath(searchedIds, nodes, currentNode, tx, ty, layerType);
-                // The search ends when an expansion adds no new nodes. It can therefore stop while
-                // untested nodes remain queued.
-                hasMore = count != nodes.Count;
+                // The search goes on while any untested node remains queued.
+                hasMore = true;
             }
             else
             {
@@ -190,7 +188,7 @@ public class TileControl : MonoBehaviour
     {
         // nextLayerTime acts as a pending flag: ChangeLayer and ResetLayer set it to 1, and the
         // layer change is applied on the next Update.
-        if (nextLayerTime != 0 && nextLayerTime < Time.time)
+        if (nextLayerTime != 0)
         {
             // Requires Unity layers named exactly Red, Green, Blue and All.
             int newLayer = LayerMask.NameToLayer(CurrentLayer.ToString());

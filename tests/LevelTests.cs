@@ -50,8 +50,10 @@ public class LevelTests
     {
         Play.Level("level 1");
 
+        Play.TakeLog();
         Play.Walk(Red, 1, 0);
         Assert.Equal(All, Play.Tile(4, 1).CurrentLayer);
+        Assert.Single(Play.TakeLog(), l => l == "Sound: Menu Click (volume 1)");
         Play.Walk(Red, 2, 0);
 
         Assert.Equal(Red, Play.Tile(4, 1).CurrentLayer);
@@ -164,6 +166,12 @@ public class LevelTests
 
         Assert.InRange(farthest, 0.05f, 0.5f);
         Assert.Equal(10, marker.rotation.eulerAngles.y - turned, 1);
+
+        Vector3 facing = marker.rotation * Vector3.forward;
+        marker.GetComponent<Spin>().speed = new Vector3(90, 0, 0);
+        for (int i = 0; i < 100; i++)
+            Engine.Frame();
+        Assert.Equal(-facing.z, (marker.rotation * Vector3.forward).z, 2);
     }
 
     [Fact]
@@ -178,5 +186,14 @@ public class LevelTests
         Assert.Null(Path(6, 0, 3, 0, Green));
         Play.Tile(4, 1).ChangeLayer(All);
         Assert.Equal("4,3 4,2 4,1 4,0", Path(4, 3, 4, 0, Blue));
+
+        // The dead end (2,1), whose neighbours are all queued by then, is tried before (4,0) on the way.
+        foreach (var (x, y) in new[] { (0, 1), (2, 1), (0, 2), (1, 2) })
+        {
+            TileControl added = new GameObject($"Tile {x},{y}").AddComponent<TileControl>();
+            added.transform.position = new Vector3(3 * x, 0, 3 * y);
+            added.Start();
+        }
+        Assert.Equal("1,2 0,2 0,1 0,0 1,0 2,0 3,0 4,0 4,1", Path(1, 2, 4, 1, Red));
     }
 }
