@@ -18,14 +18,14 @@ public class TileControl : MonoBehaviour
     public Layers BaseLayer = Layers.Red;
     public Layers CurrentLayer;
 
-    private float nextLayerTime = 0;
+    private float layerChangePending = 0;
 
     public int x;
     public int y;
 
     public void Start()
     {
-        nextLayerTime = 0;
+        layerChangePending = 0;
         // Cells are 3 world units wide. The int cast truncates toward zero, so positions from -2.9
         // to 2.9 all map to cell 0.
         x = (int)(transform.position.x / 3);
@@ -186,9 +186,9 @@ public class TileControl : MonoBehaviour
 
     public void Update()
     {
-        // nextLayerTime acts as a pending flag: ChangeLayer and ResetLayer set it to 1, and the
-        // layer change is applied on the next Update.
-        if (nextLayerTime != 0)
+        // ChangeLayer and ResetLayer set layerChangePending to 1, and the layer change is applied on
+        // the next Update.
+        if (layerChangePending != 0)
         {
             // Requires Unity layers named exactly Red, Green, Blue and All.
             int newLayer = LayerMask.NameToLayer(CurrentLayer.ToString());
@@ -201,24 +201,24 @@ public class TileControl : MonoBehaviour
                     transform.GetChild(i).gameObject.layer = LayerMask.NameToLayer(CurrentLayer.ToString());
                 }
             }
-            nextLayerTime = 0;
+            layerChangePending = 0;
         }
     }
 
     public void ChangeLayer(Layers layer)
     {
         // Accepts the change when nothing is pending or the layer actually differs.
-        if (nextLayerTime == 0 || layer != CurrentLayer)
+        if (layerChangePending == 0 || layer != CurrentLayer)
         {
-            nextLayerTime = 1;
+            layerChangePending = 1;
             CurrentLayer = layer;
         }
     }
     public void ResetLayer()
     {
-        if (nextLayerTime == 0 || BaseLayer != CurrentLayer)
+        if (layerChangePending == 0 || BaseLayer != CurrentLayer)
         {
-            nextLayerTime = 1;
+            layerChangePending = 1;
             CurrentLayer = BaseLayer;
         }
     }
