@@ -93,7 +93,7 @@ private void Move()
 //change tile layer back and fourth
 RaycastHit hit;
 Vector3 r = gameObject.transform.position;
-if(Physics.Raycast(new Vector3(r.x, gameObject.transform.position.y + 1, gameObject.transform.position.z), Vector3.down, out hit))
+if(Physics.Raycast(new Vector3(r.x, r.y + 1, r.z), Vector3.down, out hit))
 	{
 	if(lastTile != null && lastTile != hit.collider.gameObject)
 	{
@@ -124,12 +124,10 @@ if(Input.GetMouseButtonDown(0))
 	if(viewX >= myCamera.rect.x)
 		if(viewX - myCamera.rect.x <= myCamera.rect.width)
  			{
-  			Vector3 mouseWorldPos = Vector3.zero;
          	Ray screenPosRay = myCamera.ScreenPointToRay(Input.mousePosition);
          	RaycastHit hit;
 	if(Physics.Raycast(screenPosRay, out hit))
 		{
-		mouseWorldPos = hit.point;
 	GameObject tile = hit.collider.gameObject;
 	TileControl conntrol = tile.GetComponent<TileControl>();
 	// lastTile is dereferenced here, so a click before the first Move hit would throw.

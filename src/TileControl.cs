@@ -174,12 +174,12 @@ public class TileControl : MonoBehaviour
         Vector3 p = go.transform.localPosition;
         // Uses localPosition, whereas Start uses world position, so the two agree only when the
         // tile has no offset parent.
-        return GetTileId((int)(p.x / 3), (int)(go.transform.localPosition.z / 3));
+        return GetTileId((int)(p.x / 3), (int)(p.z / 3));
     }
     public static int GetTileId(TileControl tileControl)
     {
         Vector3 p = tileControl.gameObject.transform.localPosition;
-        return GetTileId((int)(p.x / 3), (int)(tileControl.gameObject.transform.localPosition.z / 3));
+        return GetTileId((int)(p.x / 3), (int)(p.z / 3));
     }
 
     public enum Layers { Red, Green, Blue, All }
@@ -194,11 +194,11 @@ public class TileControl : MonoBehaviour
             int newLayer = LayerMask.NameToLayer(CurrentLayer.ToString());
             if (newLayer != gameObject.layer)
             {
-                gameObject.layer = LayerMask.NameToLayer(CurrentLayer.ToString());
+                gameObject.layer = newLayer;
 
                 for (int i = 0; i < transform.childCount; i++)
                 {
-                    transform.GetChild(i).gameObject.layer = LayerMask.NameToLayer(CurrentLayer.ToString());
+                    transform.GetChild(i).gameObject.layer = newLayer;
                 }
             }
             layerChangePending = 0;
