@@ -21,7 +21,7 @@ private List<TileControl.PathNode> path = null;
 /// <summary>
 /// Camera offset keeps the follow camera at a fixed diagonal view above and behind.
 /// </summary>
-private static Vector3 cameraOffest = new Vector3(-20, 28, -20);
+private static Vector3 cameraOffset = new Vector3(-20, 28, -20);
 // Use this for initialization
 void Start () 
 {
@@ -38,7 +38,7 @@ void Update ()
 bool pathNotNull = !(path == null);
 // update camera position
 if(myCamera != null)
-myCamera.transform.position = transform.position + cameraOffest;
+myCamera.transform.position = transform.position + cameraOffset;
 
 //move towards the target
 gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, targetPos, 10 * Time.deltaTime);	
@@ -129,13 +129,13 @@ if(Input.GetMouseButtonDown(0))
 	if(Physics.Raycast(screenPosRay, out hit))
 		{
 	GameObject tile = hit.collider.gameObject;
-	TileControl conntrol = tile.GetComponent<TileControl>();
+	TileControl tileController = tile.GetComponent<TileControl>();
 	// lastTile is dereferenced here, so a click before the first Move hit would throw.
 	TileControl lastTileController = lastTile.GetComponent<TileControl>();
-	if(conntrol != null)
-	if(conntrol.CurrentLayer == CharacterColour || conntrol.CurrentLayer == TileControl.Layers.All)
+	if(tileController != null)
+	if(tileController.CurrentLayer == CharacterColour || tileController.CurrentLayer == TileControl.Layers.All)
 	if(lastTileController != null)
-	if((path = TileControl.GetPath(lastTileController.x, lastTileController.y, conntrol.x, conntrol.y, CharacterColour)) != null)
+	if((path = TileControl.GetPath(lastTileController.x, lastTileController.y, tileController.x, tileController.y, CharacterColour)) != null)
 	{
         StartMoveSound();
 	}
